@@ -31,7 +31,11 @@ public class BallComponent : MonoBehaviour
     IEnumerator GameOver()
     {
         // The car is removed first, so no catch can add points during the one-second pause.
-        Destroy(FindObjectOfType<CarComponent>().gameObject);
+        CarComponent car = FindObjectOfType<CarComponent>();
+        if (car)
+        {
+            Destroy(car.gameObject);
+        }
         yield return new WaitForSeconds(1);
         MainMenuController.RegisterScore(FindObjectOfType<GameController>().GetScore());
         SceneManager.LoadScene("MainMenu");

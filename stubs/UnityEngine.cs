@@ -148,7 +148,7 @@ namespace UnityEngine.SceneManagement
                 Send(a, "OnCollisionEnter2D", new Collision2D { gameObject = b });
             }
             all.ForEach(g => Send(g, "Update"));
-            routines.RemoveAll(r => (r.Current is not WaitForSeconds w || (w.seconds -= Time.fixedDeltaTime) <= 0) && !Step(r));
+            routines.RemoveAll(r => (r.Current is not WaitForSeconds w || (w.seconds -= Time.fixedDeltaTime) <= 0) && !r.MoveNext());
             objects.RemoveAll(g => g.destroyed);
             Input.keyDown = null;
         }
@@ -157,20 +157,6 @@ namespace UnityEngine.SceneManagement
         {
             var (p, q, s, z) = (a.position, b.position, a.localScale, b.localScale);
             return 2 * Math.Abs(p.x - q.x) < Math.Abs(s.x) + Math.Abs(z.x) && 2 * Math.Abs(p.y - q.y) < Math.Abs(s.y) + Math.Abs(z.y);
-        }
-
-        // As in the engine, a coroutine that throws is logged and ends.
-        static bool Step(IEnumerator routine)
-        {
-            try
-            {
-                return routine.MoveNext();
-            }
-            catch (Exception e)
-            {
-                Console.Error.WriteLine(e);
-                return false;
-            }
         }
 
         static void Send(GameObject g, string message, params object[] args)
