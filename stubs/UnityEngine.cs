@@ -16,7 +16,7 @@ namespace UnityEngine
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            var g = new GameObject(original.name) { components = original.components.Select(c => (Component)c.MemberwiseClone()).ToList() };
+            var g = new GameObject(original.name) { layer = original.layer, components = original.components.Select(c => (Component)c.MemberwiseClone()).ToList() };
             g.components.ForEach(c => c.gameObject = g);
             g.transform.position = position;
             return g;
