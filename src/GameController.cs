@@ -26,9 +26,8 @@ public class GameController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        string scoreText = "SCORE: " + score;
         // The label is rebuilt every frame, whether or not the score changed.
-        scoreLabel.text = scoreText;
+        scoreLabel.text = "SCORE: " + score;
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             // The score is stored in a static field before loading, because this object and its
