@@ -35,7 +35,7 @@ public class SpawnerComponent : MonoBehaviour
             nextDelay = Mathf.Max(1, nextDelay - decreaseDelay);
         }
         // Ceil shows 1 until the countdown reaches 0, e.g. 0.3 shows 1.
-        nextBallLabel.text = "NEXT BALL IN: " + (Mathf.Ceil(currentDelay)).ToString();
+        nextBallLabel.text = "NEXT BALL IN: " + Mathf.Ceil(currentDelay).ToString();
     }
 
     void OnCollisionEnter(Collision collision)
