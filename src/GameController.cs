@@ -18,9 +18,9 @@ public class GameController : MonoBehaviour
         return score;
     }
 
-    public void AddPoints(int i)
+    public void AddPoints(int points)
     {
-        score += i;
+        score += points;
     }
 
     // Update is called once per frame
